@@ -54,7 +54,8 @@ void Blink(Vector3 moveVector)
     CharacterBody characterBody = body.AddComponent<CharacterBody>();
     characterBody.damage = 12f;
     characterBody.footOffset = new Vector3(0f, -1f, 0f);
-    body.AddComponent<CharacterMotor>();
+    CharacterMotor motor = body.AddComponent<CharacterMotor>();
+    motor.mass = 100f;
     body.AddComponent<KinematicCharacterController.KinematicCharacterMotor>();
     body.AddComponent<CharacterDirection>();
     body.AddComponent<Animator>();
@@ -62,7 +63,7 @@ void Blink(Vector3 moveVector)
     CharacterModel model = body.AddComponent<CharacterModel>();
     HurtBoxGroup hurtBoxes = body.AddComponent<HurtBoxGroup>();
     EntityStateMachine machine = body.AddComponent<EntityStateMachine>();
-    string Counters() => $"invisibility {model.invisibilityCount}, hurt boxes off {hurtBoxes.hurtBoxesDeactivatorCounter}";
+    string Counters() => $"invisibility {model.invisibilityCount}, hurt boxes off {hurtBoxes.hurtBoxesDeactivatorCounter}, mass {motor.mass}";
     Console.WriteLine($"blink from {body.transform.position} input {moveVector}");
     machine.SetState((EntityStates.EntityState)Activator.CreateInstance(LoadoutAPI.registeredStates.Single()));
     Console.WriteLine($"blinking: {Counters()}");

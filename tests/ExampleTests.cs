@@ -60,8 +60,8 @@ public class ExampleTests
         (string output, int exitCode) = RunExample("", "blink:1,0");
 
         Assert.Equal(0, exitCode);
-        Assert.Contains("blinking: invisibility 1, hurt boxes off 1\n"
+        Assert.Contains("blinking: invisibility 1, hurt boxes off 1, mass 69420\n"
             + "blast at (100.0, 1.0, 0.0) radius 5 damage 12 Stun1s\n"
-            + "blink ended at (100.0, 1.0, 0.0): invisibility 0, hurt boxes off 0, sprinting True, CloakSpeed 1s\n", output);
+            + "blink ended at (100.0, 1.0, 0.0): invisibility 0, hurt boxes off 0, mass 100, sprinting True, CloakSpeed 1s\n", output);
     }
 }

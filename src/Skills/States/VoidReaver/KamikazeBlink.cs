@@ -39,6 +39,8 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
 
         private HurtBoxGroup hurtboxGroup;
 
+        private float originalMass;
+
         public override void OnEnter()
         {
             base.OnEnter();
@@ -47,7 +49,8 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             Util.PlaySound(BlinkState.beginSoundString, base.gameObject);
             modelTransform = GetModelTransform();
             CharacterMotor characterMotor = base.GetComponent<CharacterMotor>();
-            // A very large mass keeps the body from being shoved while it moves.
+            // A very large mass keeps the body from being shoved while it moves; OnExit restores the mass.
+            originalMass = characterMotor.mass;
             characterMotor.mass = 69420f;
             if ((bool)modelTransform)
             {
@@ -154,6 +157,7 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             if ((bool)base.characterMotor)
             {
                 ((Behaviour)base.characterMotor).enabled = true;
+                base.characterMotor.mass = originalMass;
             }
             PlayAnimation("Gesture, Additive", "BlinkEnd");
             if (base.isAuthority)
