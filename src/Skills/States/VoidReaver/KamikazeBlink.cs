@@ -1,6 +1,5 @@
 using EntityStates;
 using EntityStates.ImpMonster;
-using KinematicCharacterController;
 using RoR2;
 using RoR2.Navigation;
 using UnityEngine;
@@ -52,28 +51,28 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             // A very large mass keeps the body from being shoved while it moves; OnExit restores the mass.
             originalMass = characterMotor.mass;
             characterMotor.mass = 69420f;
-            if ((bool)modelTransform)
+            if (modelTransform)
             {
-                animator = ((Component)modelTransform).GetComponent<Animator>();
-                characterModel = ((Component)modelTransform).GetComponent<CharacterModel>();
-                hurtboxGroup = ((Component)modelTransform).GetComponent<HurtBoxGroup>();
+                animator = modelTransform.GetComponent<Animator>();
+                characterModel = modelTransform.GetComponent<CharacterModel>();
+                hurtboxGroup = modelTransform.GetComponent<HurtBoxGroup>();
             }
-            if ((bool)characterModel)
+            if (characterModel)
             {
                 // Invisibility and hurtbox deactivation are counters; each increment here is
                 // matched by a decrement in OnExit, so they must stay paired or the body stays
                 // hidden or unhittable.
                 characterModel.invisibilityCount++;
             }
-            if ((bool)hurtboxGroup)
+            if (hurtboxGroup)
             {
                 HurtBoxGroup obj = hurtboxGroup;
                 int hurtBoxesDeactivatorCounter = obj.hurtBoxesDeactivatorCounter + 1;
                 obj.hurtBoxesDeactivatorCounter = hurtBoxesDeactivatorCounter;
             }
-            if ((bool)base.characterMotor)
+            if (base.characterMotor)
             {
-                ((Behaviour)base.characterMotor).enabled = false;
+                base.characterMotor.enabled = false;
             }
             // The target is up to 120 units along the move input; with no input it is the current
             // spot.
@@ -101,9 +100,9 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
 
         private void SetPosition(Vector3 newPosition)
         {
-            if ((bool)base.characterMotor)
+            if (base.characterMotor)
             {
-                ((BaseCharacterController)base.characterMotor).Motor.SetPositionAndRotation(newPosition, Quaternion.identity, true);
+                base.characterMotor.Motor.SetPositionAndRotation(newPosition, Quaternion.identity, true);
             }
         }
 
@@ -113,7 +112,7 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             // Position is interpolated by elapsed time: at 0.15 s of a 0.3 s duration the body is
             // halfway.
             stopwatch += Time.fixedDeltaTime;
-            if ((bool)base.characterMotor && (bool)base.characterDirection)
+            if (base.characterMotor && base.characterDirection)
             {
                 base.characterMotor.velocity = Vector3.zero;
             }
@@ -132,31 +131,31 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             Util.PlaySound(BlinkState.endSoundString, base.gameObject);
             CreateBlinkEffect(Util.GetCorePosition(base.gameObject));
             modelTransform = GetModelTransform();
-            if ((bool)modelTransform && (bool)BlinkState.destealthMaterial)
+            if (modelTransform && BlinkState.destealthMaterial)
             {
                 // Reads the animator from OnEnter; the overlay fades the destealth material from
                 // full to zero alpha over one second.
-                TemporaryOverlay obj = ((Component)animator).gameObject.AddComponent<TemporaryOverlay>();
+                TemporaryOverlay obj = animator.gameObject.AddComponent<TemporaryOverlay>();
                 obj.duration = 1f;
                 obj.destroyComponentOnEnd = true;
                 obj.originalMaterial = BlinkState.destealthMaterial;
-                obj.inspectorCharacterModel = ((Component)animator).gameObject.GetComponent<CharacterModel>();
+                obj.inspectorCharacterModel = animator.gameObject.GetComponent<CharacterModel>();
                 obj.alphaCurve = AnimationCurve.EaseInOut(0f, 1f, 1f, 0f);
                 obj.animateShaderAlpha = true;
             }
-            if ((bool)characterModel)
+            if (characterModel)
             {
                 characterModel.invisibilityCount--;
             }
-            if ((bool)hurtboxGroup)
+            if (hurtboxGroup)
             {
                 HurtBoxGroup obj = hurtboxGroup;
                 int hurtBoxesDeactivatorCounter = obj.hurtBoxesDeactivatorCounter - 1;
                 obj.hurtBoxesDeactivatorCounter = hurtBoxesDeactivatorCounter;
             }
-            if ((bool)base.characterMotor)
+            if (base.characterMotor)
             {
-                ((Behaviour)base.characterMotor).enabled = true;
+                base.characterMotor.enabled = true;
                 base.characterMotor.mass = originalMass;
             }
             PlayAnimation("Gesture, Additive", "BlinkEnd");
@@ -183,7 +182,7 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             blastAttack.procCoefficient = 1f;
             blastAttack.damageType = DamageType.Stun1s;
             blastAttack.crit = Util.CheckRoll(base.characterBody.crit, base.characterBody.master);
-            blastAttack.position = ((Component)base.characterBody).transform.position;
+            blastAttack.position = base.characterBody.transform.position;
             blastAttack.radius = 5f;
             blastAttack.falloffModel = BlastAttack.FalloffModel.None;
             blastAttack.attackerFiltering = AttackerFiltering.NeverHitSelf;
