@@ -66,9 +66,7 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             }
             if (hurtboxGroup)
             {
-                HurtBoxGroup obj = hurtboxGroup;
-                int hurtBoxesDeactivatorCounter = obj.hurtBoxesDeactivatorCounter + 1;
-                obj.hurtBoxesDeactivatorCounter = hurtBoxesDeactivatorCounter;
+                hurtboxGroup.hurtBoxesDeactivatorCounter++;
             }
             if (base.characterMotor)
             {
@@ -76,13 +74,13 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             }
             // The target is up to 120 units along the move input; with no input it is the current
             // spot.
-            Vector3 vector = base.inputBank.moveVector * blinkDistance;
+            Vector3 blinkOffset = base.inputBank.moveVector * blinkDistance;
             blinkDestination = base.transform.position;
             blinkStart = base.transform.position;
             NodeGraph groundNodes = SceneInfo.instance.groundNodes;
             // Snaps to the nearest ground node with no distance limit, so the destination is
             // always walkable for this hull.
-            NodeGraph.NodeIndex nodeIndex = groundNodes.FindClosestNode(base.transform.position + vector, base.characterBody.hullClassification, float.PositiveInfinity);
+            NodeGraph.NodeIndex nodeIndex = groundNodes.FindClosestNode(base.transform.position + blinkOffset, base.characterBody.hullClassification, float.PositiveInfinity);
             groundNodes.GetNodePosition(nodeIndex, out blinkDestination);
             // Node positions are at foot level; adding the offset from foot to transform lifts the
             // destination to where the transform sits.
@@ -135,13 +133,13 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             {
                 // Reads the animator from OnEnter; the overlay fades the destealth material from
                 // full to zero alpha over one second.
-                TemporaryOverlay obj = animator.gameObject.AddComponent<TemporaryOverlay>();
-                obj.duration = 1f;
-                obj.destroyComponentOnEnd = true;
-                obj.originalMaterial = BlinkState.destealthMaterial;
-                obj.inspectorCharacterModel = animator.gameObject.GetComponent<CharacterModel>();
-                obj.alphaCurve = AnimationCurve.EaseInOut(0f, 1f, 1f, 0f);
-                obj.animateShaderAlpha = true;
+                TemporaryOverlay temporaryOverlay = animator.gameObject.AddComponent<TemporaryOverlay>();
+                temporaryOverlay.duration = 1f;
+                temporaryOverlay.destroyComponentOnEnd = true;
+                temporaryOverlay.originalMaterial = BlinkState.destealthMaterial;
+                temporaryOverlay.inspectorCharacterModel = animator.gameObject.GetComponent<CharacterModel>();
+                temporaryOverlay.alphaCurve = AnimationCurve.EaseInOut(0f, 1f, 1f, 0f);
+                temporaryOverlay.animateShaderAlpha = true;
             }
             if (characterModel)
             {
@@ -149,9 +147,7 @@ namespace MonsterVariantsPlus.SubClasses.Skills.States.VoidReaver
             }
             if (hurtboxGroup)
             {
-                HurtBoxGroup obj = hurtboxGroup;
-                int hurtBoxesDeactivatorCounter = obj.hurtBoxesDeactivatorCounter - 1;
-                obj.hurtBoxesDeactivatorCounter = hurtBoxesDeactivatorCounter;
+                hurtboxGroup.hurtBoxesDeactivatorCounter--;
             }
             if (base.characterMotor)
             {
